@@ -6,7 +6,7 @@ using System.IO;
 
 namespace OmniCryptor
 {
-	class OmniCrypt
+	public class OmniCrypt
 	{
         [DllImport("KERNEL32.DLL", EntryPoint = "RtlZeroMemory")]
         public static extern bool ZeroMemory(IntPtr Destination, int Length);
